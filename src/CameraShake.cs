@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Jitters the transform around the position captured when the shake starts.
+/// </summary>
+public class CameraShake : MonoBehaviour {
+    // Transform of the camera to shake. Grabs the gameObject's transform
+    // if null.
+    public Transform camTransform;
+    // How long the object should shake for.
+    public float shakeForSec = 0;
+    public float shakeAmount = 0.7f;
+    public float decreaseMulti = 1;
+    Vector3 originalPos;
+
+    void Awake() {
+        if (camTransform == null) {
+            camTransform = GetComponent(typeof(Transform)) as Transform;
+        }
+    }
+
+    void OnEnable() {
+        // Captured here and again in StartShake so jitter stays centred on the rest position.
+        originalPos = camTransform.localPosition;
+    }
+
+    void Update() {
+        if (shakeForSec > 0) {
+            Vector3 newPos = originalPos + Random.insideUnitSphere * shakeAmount;
+            camTransform.localPosition = newPos;
+            // decreaseMulti of 2 ends a one-second shake in half a second.
+            shakeForSec -= Time.deltaTime * decreaseMulti;
+        }
+
+    }
+
+    /// <summary>
+    /// Overwrites any running shake rather than adding to it.
+    /// </summary>
+    internal void StartShake(float shakeForSec) {
+        this.shakeForSec = shakeForSec;
+        originalPos = camTransform.localPosition;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+namespace MeltaRa.Utillities
+{
+	[Serializable]
+	public class Range
+	{
+		public float Min;
+		public float Max;
+		
+		public bool WithinRange(float value)
+		{
+			// Both bounds are inclusive, and a Min above Max matches nothing.
+			return Min <= value && Max >= value;
+		}
+	}
+}

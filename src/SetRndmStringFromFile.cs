@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a random line from a text resource under Resources/Data.
+/// </summary>
+public class SetRndmStringFromFile : MonoBehaviour {
+    public Text text;
+    public string fileLocation = string.Empty;
+    // Use this for initialization
+    void Start() {
+        TextAsset t1 = (TextAsset)Resources.Load("Data/" + fileLocation);
+        Debug.Log("Data\\" + fileLocation);
+        // A trailing newline leaves an empty final line that can be picked.
+        string[] file = t1.text.Split('\n');
+        text.text = file[Random.Range(0, file.Length)];
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Forces a script's enabled flag to setVal when the player dies.
+/// </summary>
+public class SetScriptOnPlayerDeath : MonoBehaviour {
+    public MonoBehaviour otherScript;
+    public bool setVal = false;
+    // Use this for initialization
+    void Start() {
+        // Without a game manager the script never reacts.
+        if (GameManagerSpacy.gameManager != null) {
+            GameManagerSpacy.gameManager.playerDeath += PlayerDeath;
+
+        }
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    private void PlayerDeath() {
+        if (otherScript != null) {
+            otherScript.enabled = setVal;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; holds no data or behaviour.
+/// </summary>
+public class ToggleGOACtiveAtProp : MonoBehaviour {
+}
