@@ -25,7 +25,7 @@ public class LoadRandomSpriteFromFile : MonoBehaviour {
     // Use this for initialization
     void Start() {
         SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
-        byte[] imgBytes = System.IO.File.ReadAllBytes(@"Data\Art\Whales\"+ loadSpriteName+".png");
+        byte[] imgBytes = System.IO.File.ReadAllBytes("Data/Art/Whales/"+ loadSpriteName+".png");
 
         // Size 2x2 is replaced by LoadImage with the PNG's dimensions.
         tex = new Texture2D(2, 2);

@@ -9,7 +9,7 @@ public class LoadSpriteFromFile : MonoBehaviour
     public string loadSpriteName;
     public Sprite loadedSprite;
     public Texture2D tex;
-    public string path = "Data\\Art\\Obstacles\\Static\\";
+    public string path = "Data/Art/Obstacles/Static/";
 
     void Start()
     {

@@ -24,7 +24,7 @@ public class LoadSpriteSheetFromFile : MonoBehaviour
         
 
         // The name gets ".png" appended, so it is given without an extension.
-        FileData = File.ReadAllBytes("Data\\Art\\Whales\\" + loadSpriteName + ".png");
+        FileData = File.ReadAllBytes("Data/Art/Whales/" + loadSpriteName + ".png");
 
 
         tex = new Texture2D(2, 2);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 
-    public class PlayerStats : MonoBehaviour
+    public class PlayerStats : CharacterStats
     {
         public GameObject player;
         public GameObject currentCostume;

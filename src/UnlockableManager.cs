@@ -23,5 +23,11 @@ public class UnlockableManager : MonoBehaviour {
 
     public void UnlockBiomes()
     {
+        float time = Time.timeSinceLevelLoad;
+        foreach (Vector3 onOff in onOffFroRooms)
+        {
+            // Level prefab x is on from time y until time z.
+            continuousRooms.prefabOn[(int)onOff.x] = time >= onOff.y && time < onOff.z;
+        }
     }
 }

@@ -77,8 +77,8 @@ namespace ReadInExtData{
 
 			string prefix = dataLoc + "/Areas/" + biomeName;
 			DataFromFile df=new DataFromFile();
-			// Only room type value 1 is loaded, so this area's cache holds no other type.
-			for (int j = 1; j <= 1; j++) {
+			// Every room type value is loaded, so this area's cache holds each type.
+			for (int j = 0; j < Enum.GetValues (typeof (ProcGen.TileGridRoomData.RoomTypes)).Length; j++) {
 				ProcGen.TileGridRoomData.RoomTypes roomType = (ProcGen.TileGridRoomData.RoomTypes)j;
 				string rmTyp = roomType.ToString ();
 				// The text before the first dot names both the resource and the room type key.

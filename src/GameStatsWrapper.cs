@@ -1,0 +1,8 @@
+/// <summary>
+/// Serializable holder of the game's counts.
+/// </summary>
+[System.Serializable]
+public class GameStatsWrapper
+{
+    public int grids;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OptionsMenuController : MonoBehaviour
+{
+    public bool optMenuActive;
+}

@@ -1,0 +1,83 @@
+// Engine stand-in: Component, Behaviour (enabled) and MonoBehaviour (coroutines, Invoke). The loop finds
+// a script's messages (Awake, Start, Update, ...) by name; see World.cs.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject owner;
+        internal bool awoken, started, enabledCalled;
+
+        public GameObject gameObject
+        {
+            get { return owner; }
+            internal set { owner = value; }
+        }
+
+        public Transform transform { get { return owner.transform; } }
+
+        public override string name
+        {
+            get { return owner != null ? owner.name : base.name; }
+            set { if (owner != null) owner.name = value; else base.name = value; }
+        }
+
+        public string tag
+        {
+            get { return owner.tag; }
+            set { owner.tag = value; }
+        }
+
+        public bool CompareTag(string t) { return owner.tag == t; }
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return owner.GetComponent(type); }
+        public Component GetComponent(string type) { return owner.GetComponent(type); }
+        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledSelf = true;
+
+        public bool enabled
+        {
+            get { return enabledSelf; }
+            set
+            {
+                if (enabledSelf == value)
+                    return;
+                enabledSelf = value;
+                World.Refresh(this);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return enabledSelf && owner != null && owner.activeInHierarchy; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
+
+        public Coroutine StartCoroutine(string methodName)
+        {
+            return StartCoroutine((IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null));
+        }
+
+        public void StopCoroutine(Coroutine routine) { World.StopCoroutines(this, routine); }
+        public void StopAllCoroutines() { World.StopCoroutines(this, null); }
+
+        public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time, -1); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { World.Invoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { World.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+}

@@ -1,0 +1,45 @@
+// Part of the engine stand-in (stubs/): stands in for the engine's script attributes the scripts carry.
+// They only mark fields and classes; SerializeField also marks a private field as serialized.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public readonly string tooltip;
+
+        public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public readonly Type requiredComponent;
+
+        public RequireComponent(Type requiredComponent) { this.requiredComponent = requiredComponent; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public readonly string componentMenu;
+
+        public AddComponentMenu(string componentMenu) { this.componentMenu = componentMenu; }
+    }
+}
