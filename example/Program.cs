@@ -117,6 +117,14 @@ public static class Program
         catch (TargetInvocationException e) { Console.WriteLine("Exception: " + e.InnerException); }
     }
 
+    /// <summary>The music tracks' volumes (without drums / with drums) and whether their low-pass filters are on.</summary>
+    static string Music()
+    {
+        MusicManger m = UnityEngine.Object.FindObjectOfType<MusicManger>();
+        return m == null ? "" : " music=" + m.withOUTDrums.volume.ToString("0.00", CultureInfo.InvariantCulture) + "/"
+            + m.withDrums.volume.ToString("0.00", CultureInfo.InvariantCulture) + (m.withDrums.GetComponent<AudioLowPassFilter>().enabled ? " low-pass" : "");
+    }
+
     /// <summary>The state after a command: frame, time, run state, stats and every active Text.</summary>
     static void Show()
     {
@@ -127,7 +135,7 @@ public static class Program
             + " paused=" + (Time.timeScale == 0) + " started=" + (live && gm.gameStarted) + " dead=" + (live && gm.GetPlayerDead())
             + " distance=" + (live ? F(gm.playerStats["distance"]) : "-")
             + " best=" + F(PlayerPrefs.GetFloat("maxDistance")) + " coins=" + PlayerPrefs.GetInt("coins")
-            + " energy=" + (live ? F(gm.playerStats["energy"]) : "-"));
+            + " energy=" + (live ? F(gm.playerStats["energy"]) : "-") + " volume=" + F(AudioListener.volume) + Music());
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             if (text.enabled)
                 Console.WriteLine("  " + text.name + ": " + text.text.Replace("\r", "").Replace("\n", "\n" + new string(' ', text.name.Length + 4)));

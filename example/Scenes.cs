@@ -115,6 +115,18 @@ public static class Scenes
         maxDistance.defaultColor = Color.white;
         maxDistance.distToChange = 15f;
 
+        // Shown until the run starts, when the pause button comes on. On death "Game over" shows, the screen
+        // darkens and the distance fades out.
+        Label("TapToStart", canvas, "Tap to start").gameObject.AddComponent<ToggleGOActiveOnGameStart>();
+        gm.pauseButton.enabled = false;
+        gm.pauseButton.gameObject.AddComponent<ToggleScriptOnGameStart>().otherScript = gm.pauseButton;
+        canvas.gameObject.AddComponent<ActivateOnLose>().goActOnLoose = new[] { Label("GameOver", canvas, "Game over", active: false).gameObject };
+        Image fade = new GameObject("DeathFade").AddComponent<Image>();
+        fade.transform.parent = canvas;
+        fade.color = new Color(0f, 0f, 0f, 0f);
+        fade.gameObject.AddComponent<ChangeImageAlphaOnDeath>().moveTowardAlphaPerSec = 0.5f;
+        Host.Find("DistanceText").AddComponent<ChangeTextAlphaOnDeath>().moveTowardAlphaPerSec = -1f;
+
         // The death screen: SetFinalMessage's text and the panels it picks from.
         Text topWarning = Label("TopWarning", canvas, "", active: false);
         Text bottomWarning = Label("BottomWarning", canvas, "", active: false);
@@ -161,12 +173,14 @@ public static class Scenes
         follow.lerpStartEndGrowth = new Vector3(1f, 5f, 0.5f);
         follow.minY = -290f;
         follow.maxY = 290f;
+        // The camera stops following at death, so the shake plays where the ship was lost.
+        camObj.AddComponent<SetScriptOnPlayerDeath>().otherScript = follow;
 
         // Music: two tracks crossfaded past criticalDist, a sting and the button click.
         GameObject music = new GameObject("Music");
         MusicManger manager = music.AddComponent<MusicManger>();
         manager.audioListener = listener;
-        manager.criticalDist = 1000f;
+        manager.criticalDist = 20f;
         manager.withOUTDrums = Source("MusicNoDrums", music.transform, 0.2f);
         manager.withDrums = Source("MusicDrums", music.transform, 0f);
         manager.bwahhhh = Source("Bwahhhh", music.transform, 1f);

@@ -83,6 +83,7 @@ using UnityEngine.Analytics;
 
         public void OnPlayerDeath()
         {
+            timeAtEnter = Time.time;
             if (energySystem.giveResources)
             {
                 specialEnd = "gift";
@@ -95,9 +96,10 @@ using UnityEngine.Analytics;
                 {
                     resetButton.SetActive(true);
                 });
+                return;
             }
             else if (forcedToRate || (!PlayerPrefs.HasKey("askedToRate") && 
-                (PlayerPrefs.GetFloat("currDistance") > 4000 || PlayerPrefs.GetFloat("playThroughs") > 10)))
+                (PlayerPrefs.GetFloat("currDistance") > 4000 || PlayerPrefs.GetInt("playThroughs") > 10)))
             {
                 specialEnd = "asked_to_rate";
                 // The askedToRate key persists, so without forcedToRate the request appears only
@@ -110,6 +112,7 @@ using UnityEngine.Analytics;
                 {
                     resetButton.SetActive(true);
                 });
+                return;
             }
             else
             {
@@ -159,7 +162,6 @@ using UnityEngine.Analytics;
             {
                 resetButtonOther.SetActive(true);
             });
-            timeAtEnter = Time.time;
             resetButton.SetActive(true);
 
             string adviceLocation = PlayerPrefs.GetFloat("currDistance") > factoidThreshold ? fileLocationFactoids : fileLocationAdvice;

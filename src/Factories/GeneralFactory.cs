@@ -10,14 +10,16 @@ namespace Factories {
         private Stack<GameObject> pool = new Stack<GameObject>();
 
         internal bool RequestPF(out GameObject goToFill) {
-            if (pool.Count > 0) {
+            // A pooled object destroyed meanwhile (with the room it was left in) is skipped.
+            while (pool.Count > 0) {
                 goToFill = pool.Pop();
-                // ResetBasicDataOnStart's OnEnable puts a reused object back at its parent's origin.
-                goToFill.SetActive(true);
+                if (goToFill != null) {
+                    // ResetBasicDataOnStart's OnEnable puts a reused object back at its parent's origin.
+                    goToFill.SetActive(true);
+                    return true;
+                }
             }
-            else {
-                goToFill = Instantiate(prefab);
-            }
+            goToFill = Instantiate(prefab);
             return true;
         }
 

@@ -123,7 +123,7 @@ namespace ProcGen {
 					rooms[width, tall] = next.AddComponent<TileGridRoomData>();
 					// Rooms are built row by row from the top, so the left and top neighbours
 					// already exist when each room is linked.
-					rooms[width, tall].SetTopLeft(width - 1 >= 0 ? rooms[width - 1, tall] : null, tall - 1 >= 0 ? rooms[width, tall - 1] : null);
+					rooms[width, tall].SetTopLeft(tall - 1 >= 0 ? rooms[width, tall - 1] : null, width - 1 >= 0 ? rooms[width - 1, tall] : null);
 				}
 			}
 
@@ -144,9 +144,9 @@ namespace ProcGen {
 
 		public IEnumerator GenerateRoomsContentsCoroutinue(int numInPath) {
 			// Works out the world spacing per tile from the first two rooms in row 0, so the map
-			// needs at least 2 columns. The result is negative, because room 0 lies to the left of
-			// room 1.
-			float distMulti = (myRooms[0, 0].transform.position.x - myRooms[1, 0].transform.position.x) / widthOfRoom;
+			// needs at least 2 columns. Room 1 lies to the right of room 0, so the spacing is
+			// positive and each room's cells land inside it, rows running downward.
+			float distMulti = (myRooms[1, 0].transform.position.x - myRooms[0, 0].transform.position.x) / widthOfRoom;
 			for (int j = 0; j < myRooms.GetLength(1); j++) {
 				for (int i = 0; i < myRooms.GetLength(0); i++) {
 					TileGridRoomData startRoom = myRooms[i, j];
@@ -166,7 +166,7 @@ namespace ProcGen {
 		/// every room is filled once. Neighbours are filled before the room itself.
 		/// </summary>
 		public void GenerateRoomsContents(TileGridRoomData startRoom, int numInPath) {
-			float distMulti = (myRooms[0, 0].transform.position.x - myRooms[1, 0].transform.position.x) / widthOfRoom;
+			float distMulti = (myRooms[1, 0].transform.position.x - myRooms[0, 0].transform.position.x) / widthOfRoom;
 
 			startRoom.generated = true;
 			TileGridRoomData[] rooms = startRoom.others;
@@ -233,6 +233,8 @@ namespace ProcGen {
 				numInPath += added;
 			}
 			lastWPos = entraceColumn;
+			// The top row's exit ends the path and gets the end block.
+			roomsInPath[roomsInPath.Count - 1].lastRoom = true;
 			roomsInPathData = roomsInPath.ToArray();
 		}
 
@@ -243,6 +245,7 @@ namespace ProcGen {
 			numInPath = 0;
 			rooms[pos[1], pos[0]].numOnPath = numInPath++;
 			rooms[pos[1], pos[0]].partOfPath = true;
+			roomsInPath.Add(rooms[pos[1], pos[0]]);
 			int numTries = 0;
 			while (true) {
 				// Stops after about 200 tries so the walk cannot loop forever when it is blocked
@@ -298,6 +301,10 @@ namespace ProcGen {
 					if (movedDowm) {
 						current.roomtype = TileGridRoomData.RoomTypes.LeftRightDown;
 						newRm.roomtype = TileGridRoomData.RoomTypes.LeftRightUp;
+					}
+					else {
+						// A sideways step opens both sides, which lets the walk drop from it later.
+						newRm.roomtype = TileGridRoomData.RoomTypes.LeftRight;
 					}
 				}
 			}

@@ -1,5 +1,5 @@
 // Part of the stand-in (stubs/): stands in for the MeltaRa trail effects. Renderers only: they keep their
-// settings, and as nothing is drawn there are no trail points to move.
+// settings; as nothing is drawn there are no trail points to move, so Translate only adds up its offsets.
 using UnityEngine;
 
 namespace MeltaRa.Effects.Trails
@@ -8,8 +8,12 @@ namespace MeltaRa.Effects.Trails
     {
         public bool Emit = true;
 
+        /// <summary>Stand-in host API (not MeltaRa's): the sum of the offsets Translate moved the trail's points by.</summary>
+        public Vector3 Translated { get; private set; }
+
         public void Translate(Vector3 offset)
         {
+            Translated += offset;
         }
     }
 
