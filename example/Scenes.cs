@@ -191,6 +191,7 @@ public static class Scenes
         // so that OnMouseDown reaches it too.
         GameObject hole = new GameObject("BlackHole");
         hole.AddComponent<SgtGravitySource>().Mass = 300f;
+        hole.AddComponent<Rigidbody2D>().gravityScale = 0f; // a trigger meets the planets' static colliders only with a body
         CircleCollider2D holeTrigger = hole.AddComponent<CircleCollider2D>();
         holeTrigger.radius = 1f;
         holeTrigger.isTrigger = true;

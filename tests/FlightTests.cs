@@ -68,7 +68,7 @@ public class FlightTests
     }
 
     [Fact]
-    public void FlightHelpersPushTheirBodies()
+    public void FlightHelpersPushBodies()
     {
         Host.Reset(); LayerMask.SetLayerName(8, "Planets");
         MoveTowardClosest2D mc = null; MoveTowardMouse2D mm = null; Rigidbody2D ast = null;
@@ -124,7 +124,7 @@ public class FlightTests
     public void ShipThatMeetsAPlanetDies()
     {
         var p = Speedy(); Host.Frames(200);
-        Assert.True(Dead && !p.activeSelf && p.transform.position.x > 24 && p.transform.position.x < 26);
+        Assert.True(Dead && !p.activeSelf && Mathf.Abs(p.transform.position.x - 25) < 1);
     }
 
     [Fact]
@@ -174,11 +174,11 @@ public class FlightTests
             c.destroyOnCollect = O("Shell", 0, 0); c.instantiateOnCollect = Host.MakePrefab(new GameObject("Fx"));
             p = B("Player", 5, 0, "Player"); Add<VelocityController>(p).maxVelocity = 500; B("Rock", 0, 0);
             var c3 = O("Gem3D", 50, 0); c3.AddComponent<SphereCollider>().isTrigger = true; c3.AddComponent<Collectable>().nameOfStat = "gems";
-            O("Player3D", 55, 0, "Player").AddComponent<SphereCollider>();
+            Add<Rigidbody>(O("Player3D", 55, 0, "Player").AddComponent<SphereCollider>());
         });
         p.velocity = Vector2.right; Host.Frame(); Move("Player", 0, 0); Host.Frames(3);
         Assert.Equal(2, PlayerPrefs.GetInt("gems"));
-        Assert.True(Host.Find("Shell") == null && Host.Find("Fx(Clone)"));
+        Assert.True(!Host.Find("Shell") && Host.Find("Fx(Clone)"));
         Assert.Equal(151, p.velocity.magnitude, .1f);
         p.velocity = Vector2.zero; Move("Player", 0, 9); Host.Frame(); Move("Player", 0, 0); Move("Player3D", 50, 0); Host.Frames(2);
         Assert.Equal(5, PlayerPrefs.GetInt("gems"));
@@ -208,8 +208,8 @@ public class FlightTests
         Assert.True(click.recent.transform.parent == null && click.timePerPlacment.canUse);
         GameManagerSpacy.gameManager.StartGame(); Host.Frames(50);
         Assert.Equal(9, stats["energy"], .05f);
-        stats["energy"] = .1f; Host.Frames(6);
-        Assert.Null(click.recent);
+        var hole = click.recent; stats["energy"] = .1f; Host.Frames(6);
+        Assert.True(!hole && !click.recent);
         float low = stats["energy"]; Host.Frames(24);
         Assert.Equal(low, stats["energy"]); Host.Frames(50);
         Assert.Equal(low + 1.92f, stats["energy"], .05f);
