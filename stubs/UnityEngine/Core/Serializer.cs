@@ -27,7 +27,7 @@ namespace UnityEngine
 
         static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized)
+            if (f.IsStatic || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                 return false;
             if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
                 return false;

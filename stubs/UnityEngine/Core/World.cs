@@ -26,6 +26,7 @@ namespace UnityEngine
             public Coroutine handle;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public Func<bool> waitUntil;
+            public int frame;
         }
 
         class Invocation
@@ -261,7 +262,7 @@ namespace UnityEngine
                     Finish(r);
                     continue;
                 }
-                if (r.waitUntil != null && !r.waitUntil())
+                if (r.frame == Time.frameCount || r.waitUntil != null && !r.waitUntil())
                     continue;
                 Advance(r);
             }
@@ -271,6 +272,7 @@ namespace UnityEngine
         static void Advance(Routine r)
         {
             r.waitUntil = null;
+            r.frame = Time.frameCount;
             while (r.stack.Count > 0)
             {
                 bool moved;
