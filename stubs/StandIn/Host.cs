@@ -64,8 +64,6 @@ namespace StandIn
         public static void HoldKey(KeyCode key) { Input.Hold(key); }
         public static void ReleaseKey(KeyCode key) { Input.Release(key); }
 
-        public static void SetMouse(Vector2 screenPoint) { Input.mousePosition = screenPoint; }
-
         /// <summary>A tap for one frame: a touch at the point together with the left mouse button, as on a phone.</summary>
         public static void Tap(Vector2 screenPoint)
         {

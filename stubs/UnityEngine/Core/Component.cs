@@ -33,12 +33,10 @@ namespace UnityEngine
         public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -56,28 +54,14 @@ namespace UnityEngine
                 World.Refresh(this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledSelf && owner != null && owner.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null));
-        }
-
-        public void StopCoroutine(Coroutine routine) { World.StopCoroutines(this, routine); }
-        public void StopAllCoroutines() { World.StopCoroutines(this, null); }
-
         public void Invoke(string methodName, float time) { World.Invoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { World.Invoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { World.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { World.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return World.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

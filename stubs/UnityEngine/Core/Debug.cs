@@ -7,14 +7,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { StandIn.Records.Print(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { StandIn.Records.Print("Warning: " + message); }
         public static void LogError(object message) { StandIn.Records.Print("Error: " + message); }
         public static void LogException(Exception exception) { StandIn.Records.Print("Exception: " + exception); }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public static class Application
@@ -33,6 +30,5 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
-        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
     }
 }

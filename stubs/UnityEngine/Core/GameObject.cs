@@ -6,13 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool isPrefab;
-        internal bool keepOnLoad;
         bool active = true;
 
         public string tag = "Untagged";
@@ -33,10 +30,7 @@ namespace UnityEngine
                     AddComponent(type);
         }
 
-        internal GameObject(bool unregistered) { }
-
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return active; } }
 
@@ -145,14 +139,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            if (!World.SendMessage(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
         /// <summary>Engine side: sends a message to every script of this object, enabled or not.</summary>
         internal void SendEngineMessage(string methodName, object arg) { World.SendMessage(this, methodName, arg, arg != null); }
 
@@ -160,21 +146,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in World.Objects)
                 if (go.tag == tag && go.activeInHierarchy)
-                    return go;
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return World.Objects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in World.Objects)
-                if (go.name == name && go.activeInHierarchy)
                     return go;
             return null;
         }

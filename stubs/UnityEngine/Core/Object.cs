@@ -19,8 +19,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -57,23 +55,8 @@ namespace UnityEngine
                 World.DestroyAtEndOfFrame(obj);
         }
 
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) World.DestroyNow(obj); }
-
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null)
-                go.transform.root.gameObject.keepOnLoad = true;
-        }
-
-        public static Object Instantiate(Object original) { return Serializer.Instantiate(original, null, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Serializer.Instantiate(original, null, null, parent); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Serializer.Instantiate(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Serializer.Instantiate(original, position, rotation, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Serializer.Instantiate(original, null, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Serializer.Instantiate(original, null, null, parent); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Serializer.Instantiate(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Serializer.Instantiate(original, position, rotation, parent); }
 
         public static T FindObjectOfType<T>() where T : Object
         {

@@ -224,11 +224,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.method == method);
-        }
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             Routine r = new Routine { owner = owner, handle = new Coroutine() };
@@ -236,13 +231,6 @@ namespace UnityEngine
             routines.Add(r);
             Advance(r);
             return r.handle;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine handle)
-        {
-            foreach (Routine r in routines.ToArray())
-                if (ReferenceEquals(r.owner, owner) && (handle == null || ReferenceEquals(r.handle, handle)))
-                    Finish(r);
         }
 
         static void Finish(Routine r)
@@ -381,15 +369,15 @@ namespace UnityEngine
             SceneManagement.SceneManager.SwapIfPending();
         }
 
-        /// <summary>Destroys every object of the scene but those kept on load, as a scene swap does.</summary>
-        internal static void Clear(bool keepMarked)
+        /// <summary>Destroys every object of the scene, as a scene swap does; a reset also drops what is left pending.</summary>
+        internal static void Clear(bool sceneSwap)
         {
             foreach (GameObject go in Objects.ToArray())
-                if (go.transform.parent == null && !(keepMarked && go.keepOnLoad))
+                if (go.transform.parent == null)
                     DestroyNow(go);
             toDestroy.Clear();
             timedDestroys.Clear();
-            if (!keepMarked)
+            if (!sceneSwap)
             {
                 Objects.Clear();
                 routines.Clear();
@@ -417,7 +405,4 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSecondsRealtime(float time) { seconds = time; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

@@ -34,10 +34,6 @@ namespace UnityEngine
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public float distance { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody2D rigidbody => collider != null ? collider.attachedRigidbody : null;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public struct LayerMask
@@ -49,16 +45,11 @@ namespace UnityEngine
             names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI";
         }
 
-        public int value { get; set; }
-
         /// <summary>The layer named so, or -1.</summary>
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
 
         /// <summary>Stand-in host API (not the engine's): names a layer, as the project's layer settings do.</summary>
         public static void SetLayerName(int layer, string layerName) => names[layer] = layerName;
-
-        public static implicit operator int(LayerMask mask) => mask.value;
-        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 
     public class Collision
@@ -68,9 +59,7 @@ namespace UnityEngine
         public Collider collider { get; }
         /// <summary>The other body's velocity minus this one's.</summary>
         public Vector3 relativeVelocity { get; }
-        public Rigidbody rigidbody => collider.attachedRigidbody;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public class Collision2D
@@ -80,7 +69,6 @@ namespace UnityEngine
         public Collider2D collider { get; }
         /// <summary>The other body's velocity minus this one's.</summary>
         public Vector2 relativeVelocity { get; }
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
     }
