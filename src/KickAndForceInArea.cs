@@ -35,6 +35,14 @@ public class KickAndForceInArea : MonoBehaviour {
 
     public void OnTriggerEnter(Collider col)
     {
+        if(col.gameObject.CompareTag("Fish"))
+        {
+            surroundingFish.Add(col.gameObject);
+        }
+        else if(col.gameObject.CompareTag("Boat"))
+        {
+            boat = col.gameObject;
+        }
     }
 
 

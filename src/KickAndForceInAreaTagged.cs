@@ -26,6 +26,10 @@ public class KickAndForceInAreaTagged : MonoBehaviour {
 
     public void OnTriggerEnter(Collider col)
     {
+        if (col.gameObject.CompareTag(tagToCheck))
+        {
+            surroundingFish.Add(col.gameObject);
+        }
     }
 
 

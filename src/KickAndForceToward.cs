@@ -38,6 +38,14 @@ public class KickAndForceToward : MonoBehaviour {
 
     public void OnTriggerEnter(Collider col)
     {
+        if (col.gameObject.CompareTag("Fish")||col.gameObject.CompareTag("Prop"))
+        {
+            surroundingFish.Add(col.gameObject);
+        }
+        else if(col.gameObject.CompareTag("Boat"))
+        {
+            boat = col.gameObject;
+        }
     }
 
 

@@ -11,6 +11,6 @@ public class StayUp : MonoBehaviour {
 	void Update () {
         float angle = Quaternion.Angle(transform.rotation, Quaternion.identity);
         // Turns back toward identity rotation, the world-aligned upright pose.
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.identity, (Mathf.PI - angle) * turnSpeed * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.identity, (Mathf.PI - angle * Mathf.Deg2Rad) * turnSpeed * Time.deltaTime);
     }
 }

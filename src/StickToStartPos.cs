@@ -14,7 +14,7 @@ public class StickToStartPos : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 toStart = -(transform.TransformPoint(startPos) - transform.position);
+        Vector3 toStart = (transform.parent != null ? transform.parent.TransformPoint(startPos) : startPos) - transform.position;
         Vector3 forceToApply = forceMulti* toStart.normalized;
         // Applied in the body's local frame; DrawRay shows it in the Scene view.
         rigidBody2D.AddRelativeForce(forceToApply, forceMode2D);

@@ -91,10 +91,11 @@ public class FlightTests
         Host.HoldMouse(new Vector2(540, 1200)); Host.Frames(2);
         Assert.True(V("Av").x < 1 && V("Av").y > 0 && V("Av2").x > 2 * V("Av2").y && V("Av2").y > 0);
         Assert.Equal(56, V("Slow").y, .01f);
-        Assert.True(ast.velocity.x > 0 && ast.angularVelocity > 0 && V("Stick").x < 0);
+        Assert.True(ast.velocity.x > 0 && ast.angularVelocity > 0 && V("Stick") == Vector2.zero);
         Assert.Equal(.08f, V("Self").y, 1e-4f);
         Assert.True(mm.debugPos.position == new Vector3(0, 2.5f, 0) && V("Mouse").y > 0);
         Assert.True(mc.follow.name == "Near" && V("Chaser").x > 0);
+        Move("Stick", 302, 6); Host.Frames(2); Assert.True(V("Stick") == new Vector2(0, -.02f));
     }
 
     [Fact]

@@ -78,20 +78,21 @@ public class PlayerControls
 public class WaterArea
 {
     [Fact]
-    public void AreasPushListedBodiesDropOnExitByTag()
+    public void AreasPushBodiesThatEnterDropThemOnExitByTag()
     {
         Host.Reset();
         var area = Go("Water"); area.Add<BoxCollider>(c => { c.isTrigger = true; c.size = V(20, 20, 20); });
-        var fa = Ball("FishA", -2, 0, 0, "Fish").Rb(2); var boat = Ball("Boat", 2, 0, 0, "Boat").Rb(4);
-        var prop = Ball("Prop", 0, 2, 0, "Prop").Rb(2); var fc = Ball("FishC", 0, 0, -2, "Fish").Rb();
-        var k = area.Add<KickAndForceInArea>(c => { c.forceToApply = V(0, 10); c.surroundingFish.Add(fa.gameObject); c.boat = boat.gameObject; });
-        var t = area.Add<KickAndForceInAreaTagged>(c => { c.tagToCheck = "Prop"; c.forceToApply = V(10); c.surroundingFish.AddRange(new[] { prop.gameObject, fc.gameObject }); });
-        var w = area.Add<KickAndForceToward>(c => { c.forceToApply = 3; c.toward = Go("Buoy", 0, 0, 1000).transform; c.surroundingFish.Add(fc.gameObject); });
-        F(5); Near(V(0, .5f), fa.velocity); Near(V(0, 1), boat.velocity); Near(V(.5f), prop.velocity); Near(V(1, 0, .3f), fc.velocity);
-        foreach (var r in new[] { fa, boat, prop, fc }) r.transform.position += V(50);
-        F(); Assert.Empty(k.surroundingFish); Assert.Null(k.boat);
-        Assert.Equal(new[] { fc.gameObject }, t.surroundingFish); Assert.Empty(w.surroundingFish);
-        var v = fa.velocity; F(3); Near(v, fa.velocity);
+        var fish = Ball("Fish", -2, 0, 0, "Fish").Rb(2); var boat = Ball("Boat", 2, 0, 0, "Boat").Rb(4); var prop = Ball("Prop", 0, 2, 0, "Prop").Rb(2);
+        var k = area.Add<KickAndForceInArea>(c => c.forceToApply = V(0, 10));
+        var t = area.Add<KickAndForceInAreaTagged>(c => { c.tagToCheck = "Prop"; c.forceToApply = V(10); });
+        var w = area.Add<KickAndForceToward>(c => { c.forceToApply = 3; c.toward = Go("Buoy", 0, 0, 1000).transform; });
+        F(5); Assert.Equal(new[] { fish.gameObject }, k.surroundingFish); Assert.Equal(new[] { prop.gameObject }, t.surroundingFish);
+        Assert.True(k.boat == boat.gameObject && w.boat == boat.gameObject && w.surroundingFish.Count == 2);
+        Near(V(0, .4f, .24f), fish.velocity); Near(V(0, .8f, .06f), boat.velocity); Near(V(.4f, 0, .24f), prop.velocity);
+        foreach (var r in new[] { fish, boat, prop }) r.transform.position += V(50);
+        F(); Assert.Empty(k.surroundingFish); Assert.Null(k.boat); Assert.Empty(t.surroundingFish);
+        Assert.Empty(w.surroundingFish); Assert.Null(w.boat);
+        var v = fish.velocity; F(3); Near(v, fish.velocity);
     }
 
     [Fact]
@@ -189,13 +190,13 @@ public class MotionAndEffects
         var far = Go("Far", 0, 100);
         var rel = Go("Ship").Add<MoveForwardRelativeTo>(c => { c.moveRateClose = V(0, 1); c.moveRateFar = V(0, 5); c.lerpVal = 50; c.relativeToThis = far; }); rel.me = rel.transform;
         var spin = Go("Spin").Add<RotateConstant>(c => c.scale = 2).transform;
-        var up = Go("Buoy").Add<StayUp>(c => c.turnSpeed = 10).transform; up.rotation = Quaternion.Euler(0, 0, 2);
+        var up = Go("Buoy").Add<StayUp>(c => c.turnSpeed = 10).transform; up.rotation = Quaternion.Euler(0, 0, 30);
         var smoke = Go("Smoke").transform; smoke.rotation = Quaternion.Euler(0, 90, 0);
         smoke.Add<SmokePlume>(); smoke.Add<SmokePlume>(); smoke.Add<ConstForce>(c => c.speed = 3);
         F(2); Near(V(.1f, 0, .1f), af.position); Near(V(-1), mf.position); Near(V(1), mo.position);
         Near(V(0, 5), rel.moveRate); Near(.2f, rel.transform.position.y);
         Near(4, spin.localEulerAngles.x, .01f);
-        Assert.InRange(Quaternion.Angle(up.rotation, Quaternion.identity), .9f, 1.2f);
+        Assert.InRange(Quaternion.Angle(up.rotation, Quaternion.identity), 5.9f, 6.1f);
         foreach (var s in smoke.GetComponents<SmokePlume>()) Near(V(3), s.ConstantForce);
         Put(far.transform); F();
         Near(V(), mo.position); Near(4.92f, rel.moveRate.y); Near(.2984f, rel.transform.position.y);
