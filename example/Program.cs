@@ -12,7 +12,8 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const string Usage = "commands: frames N | key KEY | tap X Y | call OBJECT COMPONENT.METHOD [ARG] | show | quit";
+    const string Usage = "commands: frames N | key KEY | tap X Y | hold X Y | release | focus 0|1 | background 0|1"
+        + " | call OBJECT COMPONENT.METHOD [ARG] | show | quit";
 
     public static void Main()
     {
@@ -33,8 +34,12 @@ public static class Program
                 switch (words[0])
                 {
                     case "frames": Frames(int.Parse(words[1], CultureInfo.InvariantCulture)); break;
-                    case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1], true)); Host.Frame(); break;
-                    case "tap": Host.Tap(new Vector2(Number(words[1]), Number(words[2]))); Host.Frame(); break;
+                    case "key": Host.PressKey(Enum.Parse<KeyCode>(words[1], true)); Frame(); break;
+                    case "tap": Host.Tap(new Vector2(Number(words[1]), Number(words[2]))); Frame(); break;
+                    case "hold": Host.HoldMouse(new Vector2(Number(words[1]), Number(words[2]))); Frame(); break;
+                    case "release": Host.ReleaseMouse(); Frame(); break;
+                    case "focus": Host.SetFocus(Flag(words[1])); Frame(); break;
+                    case "background": Host.SetPaused(Flag(words[1])); Frame(); break;
                     case "call": Call(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null); break;
                     case "show": break;
                     case "quit": return;
@@ -51,14 +56,26 @@ public static class Program
         }
     }
 
+    /// <summary>Runs one frame; when it swaps the scene, the new scene's first frame runs too, as at start.</summary>
+    static void Frame()
+    {
+        int loads = Host.SceneLoads;
+        Host.Frame();
+        if (Host.SceneLoads != loads)
+            Host.Frame();
+    }
+
     /// <summary>Runs frames, printing each change of a Text that does not redraw every frame (the pause
-    /// countdown, warnings, death screen) as it happens.</summary>
+    /// countdown, warnings, death screen) as it happens; a scene that the last frame loads gets its first frame.</summary>
     static void Frames(int count)
     {
         for (int i = 0; i < count && Records.Quits == 0; i++)
         {
+            int loads = Host.SceneLoads;
             Host.Frame();
             Watch(true);
+            if (i == count - 1 && Host.SceneLoads != loads)
+                count++;
         }
     }
 
@@ -87,6 +104,8 @@ public static class Program
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static bool Flag(string s) { return int.Parse(s, CultureInfo.InvariantCulture) != 0; }
 
     /// <summary>Calls a public method of a named object's component, as a UI button does.</summary>
     static void Call(string objectName, string target, string arg)

@@ -148,12 +148,13 @@ public static class Scenes
         finalMessage.resetButton = ButtonLabel("ResetButton", canvas, "Play again");
         finalMessage.resetButtonOther = ButtonLabel("ResetButtonOther", canvas, "New ship: 100 coins");
 
-        // Bounds above and below the play area (y 300 splits the top warning from the bottom one).
-        GameObject top = Obj("TopBound", 0, 306), bottom = Obj("BottomBound", 0, -306);
+        // Bounds above and below the play area, each covering all beyond its edge at y 301 or -301 (y 300
+        // splits the top warning from the bottom one).
+        GameObject top = Obj("TopBound", 0, 50301), bottom = Obj("BottomBound", 0, -50301);
         foreach (GameObject bound in new[] { top, bottom })
         {
             BoxCollider2D box = bound.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(100000f, 10f);
+            box.size = new Vector2(100000f, 100000f);
             box.isTrigger = true;
             HandleLeavingScreen leaving = bound.AddComponent<HandleLeavingScreen>();
             leaving.timeTilDeath = 3f;

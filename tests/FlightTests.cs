@@ -147,12 +147,12 @@ public class FlightTests
     {
         var p = Speedy();
         Text top = Host.Find("TopWarning").GetComponent<Text>(), bottom = Host.Find("BottomWarning").GetComponent<Text>();
-        Move("Player", 0, 306); Host.Frames(51);
+        Move("Player", 0, 400); Host.Frames(51);
         Assert.True(top.gameObject.activeSelf && !bottom.gameObject.activeSelf);
         Assert.Equal("2.0", top.text);
         Move("Player", 0, 100); Host.Frames(200);
         Assert.False(top.gameObject.activeSelf || Dead);
-        Move("Player", 0, -306); p.GetComponent<Rigidbody2D>().velocity = Vector2.right; Host.Frames(141);
+        Move("Player", 0, -400); p.GetComponent<Rigidbody2D>().velocity = Vector2.right; Host.Frames(141);
         Assert.Equal("0.2", bottom.text); Host.Frames(12);
         Assert.True(Dead && !bottom.gameObject.activeSelf);
     }
@@ -186,14 +186,18 @@ public class FlightTests
     }
 
     [Fact]
-    public void TapPlacesHoleThatAbsorbsPlanets()
+    public void HeldHoleFollowsTheFingerAbsorbsPlanetsAndParksOnRelease()
     {
         Speedy();
         var click = Host.Find("BlackHolePlacer").GetComponent<InstantiateOnClick>(); var x = Camera.main.transform.position.x;
-        Move("Planet2", x, 8.75f); Tap(1800);
+        Move("Planet2", x, 8.75f); Host.HoldMouse(new Vector2(540, 1800)); Host.Frame();
         var hole = click.recent; var src = hole.GetComponent<SgtGravitySource>();
-        Assert.True(Vector3.Distance(hole.transform.position, new Vector3(x, 8.75f, 0)) < .01f); Host.Frame();
-        Assert.True(src.Mass == 400 && hole.transform.position.y == -1000);
+        Assert.True(Vector3.Distance(hole.transform.position, new Vector3(x, 8.75f, 0)) < .01f); Host.Frames(2);
+        Assert.True(src.Mass == 400 && hole.transform.position.y > 8);
+        Host.HoldMouse(new Vector2(540, 1200)); Host.Frame();
+        Assert.Equal(2.5f + Camera.main.transform.position.y, hole.transform.position.y, .1f);
+        Host.ReleaseMouse(); Host.Frame();
+        Assert.Equal(-1000, hole.transform.position.y);
         Tap(1200);
         Assert.Same(hole, click.recent);
         Assert.Equal(300, src.Mass);

@@ -73,13 +73,25 @@ namespace StandIn
             Input.clearTouchesAfterFrame = true;
         }
 
+        /// <summary>A finger down at the point, or moved there when it is already down: a touch together with
+        /// the left mouse button, held until ReleaseMouse.</summary>
         public static void HoldMouse(Vector2 screenPoint)
         {
             Input.mousePosition = screenPoint;
             Input.Hold(KeyCode.Mouse0);
+            TouchPhase phase = Input.touches.Count > 0 ? TouchPhase.Moved : TouchPhase.Began;
+            Input.touches.Clear();
+            Input.touches.Add(new Touch { fingerId = 0, position = screenPoint, phase = phase });
         }
 
-        public static void ReleaseMouse() { Input.Release(KeyCode.Mouse0); }
+        /// <summary>Lifts the finger: the mouse-up and the ended touch are seen in the frame that follows.</summary>
+        public static void ReleaseMouse()
+        {
+            Input.Release(KeyCode.Mouse0);
+            for (int i = 0; i < Input.touches.Count; i++)
+                Input.touches[i] = new Touch { fingerId = 0, position = Input.touches[i].position, phase = TouchPhase.Ended };
+            Input.clearTouchesAfterFrame = true;
+        }
 
         public static void SetScreen(int width, int height, ScreenOrientation orientation)
         {
@@ -91,6 +103,9 @@ namespace StandIn
         /// <summary>The application losing or gaining focus, or going to the background and back.</summary>
         public static void SetFocus(bool focus) { World.Broadcast("OnApplicationFocus", focus); }
         public static void SetPaused(bool paused) { World.Broadcast("OnApplicationPause", paused); }
+
+        /// <summary>Scenes loaded so far: a change across a frame means that frame swapped the scene.</summary>
+        public static int SceneLoads => SceneManager.loads;
 
         public static GameObject Find(string name) { return World.Objects.Find(go => go.name == name); }
     }

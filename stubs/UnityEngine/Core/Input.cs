@@ -66,6 +66,8 @@ namespace UnityEngine
             releaseAfterFrame.Clear();
             if (clearTouchesAfterFrame)
                 touches.Clear();
+            for (int i = 0; i < touches.Count; i++)
+                touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = TouchPhase.Stationary };
             clearTouchesAfterFrame = false;
         }
 

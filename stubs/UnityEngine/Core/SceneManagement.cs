@@ -17,6 +17,7 @@ namespace UnityEngine.SceneManagement
         internal static readonly List<KeyValuePair<Scene, Action>> registered = new List<KeyValuePair<Scene, Action>>();
         static Scene active = new Scene { name = "", buildIndex = -1 };
         static int pending = -1;
+        internal static int loads;
 
         public static Scene GetActiveScene() { return active; }
 
@@ -43,6 +44,7 @@ namespace UnityEngine.SceneManagement
         internal static void LoadNow(int index)
         {
             World.Clear(true);
+            loads++;
             active = registered[index].Key;
             Time.LevelLoaded();
             World.Build(registered[index].Value);
