@@ -27,15 +27,14 @@ namespace UnityEngine
         public string tag
         {
             get { return owner.tag; }
-            set { owner.tag = value; }
         }
 
         public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
     }
 

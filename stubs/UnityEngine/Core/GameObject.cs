@@ -106,13 +106,13 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>(false);
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
             CollectInChildren(list, includeInactive);
@@ -140,7 +140,7 @@ namespace UnityEngine
         }
 
         /// <summary>Engine side: sends a message to every script of this object, enabled or not.</summary>
-        internal void SendEngineMessage(string methodName, object arg) { World.SendMessage(this, methodName, arg, arg != null); }
+        internal void SendEngineMessage(string methodName, object arg) { World.SendMessage(this, methodName, arg); }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {

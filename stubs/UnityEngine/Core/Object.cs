@@ -43,16 +43,11 @@ namespace UnityEngine
 
         public override int GetHashCode() { return instanceId; }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (IsNull(obj))
                 return;
-            if (t > 0)
-                World.DestroyLater(obj, Time.time + t);
-            else
-                World.DestroyAtEndOfFrame(obj);
+            World.DestroyAtEndOfFrame(obj);
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Serializer.Instantiate(original, null, null, null); }

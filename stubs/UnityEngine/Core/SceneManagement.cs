@@ -26,7 +26,7 @@ namespace UnityEngine.SceneManagement
         static void Request(int index, string what)
         {
             if (index < 0)
-                Debug.LogError("Scene '" + what + "' couldn't be loaded because it has not been added to the build settings");
+                Debug.LogError("no scene registered as " + what + ", so none loaded");
             else
                 pending = index;
         }

@@ -1,6 +1,6 @@
 // Engine stand-in: Time. The host's frame step gives deltaTime (scaled by timeScale), time and
-// timeSinceLevelLoad; realtimeSinceStartup and the unscaled clock advance by the unscaled step, so runs
-// repeat exactly. Inside FixedUpdate, deltaTime is the fixed step.
+// timeSinceLevelLoad; realtimeSinceStartup advances by the unscaled step, so runs repeat exactly. Inside
+// FixedUpdate, deltaTime is the fixed step.
 namespace UnityEngine
 {
     public static class Time
@@ -12,20 +12,16 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
 
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float dt)
         {
-            unscaledDeltaTime = dt;
             frameDelta = dt * timeScale;
             time += frameDelta;
             timeSinceLevelLoad += frameDelta;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
             frameCount++;
         }
@@ -34,7 +30,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            frameDelta = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0;
+            frameDelta = time = realtimeSinceStartup = timeSinceLevelLoad = 0;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;

@@ -1,6 +1,6 @@
 // Engine stand-in: Transform (parent/child hierarchy, local and world pose) and RectTransform (anchors,
 // pivot, anchoredPosition, sizeDelta). Assigning parent keeps the world pose; Translate and Rotate work in
-// local space by default; enumerating a transform gives its children.
+// local space; enumerating a transform gives its children.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -63,7 +63,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public Vector3 localEulerAngles
@@ -80,7 +79,6 @@ namespace UnityEngine
         public Vector3 forward
         {
             get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.LookRotation(value); }
         }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
@@ -98,35 +96,17 @@ namespace UnityEngine
             return new Vector3(Div(p.x, localScale.x), Div(p.y, localScale.y), Div(p.z, localScale.z));
         }
 
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
+        public void Translate(Vector3 translation) { position += rotation * translation; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
-
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-                localRotation = localRotation * q;
-            else
-                rotation = q * rotation;
-        }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Vector3 worldPosition)
         {
             Vector3 dir = worldPosition - position;
             if (dir != Vector3.zero)
-                rotation = Quaternion.LookRotation(dir, worldUp);
+                rotation = Quaternion.LookRotation(dir, Vector3.up);
         }
 
         internal void CopyPoseFrom(Transform other)

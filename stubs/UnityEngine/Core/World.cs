@@ -14,7 +14,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         static readonly List<Object> toDestroy = new List<Object>();
-        static readonly List<KeyValuePair<Object, float>> timedDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         internal static bool deferring;
@@ -23,9 +22,7 @@ namespace UnityEngine
         class Routine
         {
             public MonoBehaviour owner;
-            public Coroutine handle;
             public Stack<IEnumerator> stack = new Stack<IEnumerator>();
-            public Func<bool> waitUntil;
             public int frame;
         }
 
@@ -68,14 +65,14 @@ namespace UnityEngine
             return found;
         }
 
-        /// <summary>Calls a message on one script; returns false when the script has no such method.</summary>
-        internal static bool Call(Component c, string name, object arg = null)
+        /// <summary>Calls a message on one script; nothing happens when the script has no such method.</summary>
+        internal static void Call(Component c, string name, object arg = null)
         {
             if (!(c is MonoBehaviour mb))
-                return false;
+                return;
             MethodInfo m = FindMethod(c.GetType(), name);
             if (m == null)
-                return false;
+                return;
             try
             {
                 object[] args = m.GetParameters().Length == 1 ? new[] { arg } : null;
@@ -87,16 +84,13 @@ namespace UnityEngine
             {
                 Debug.LogException(e.InnerException ?? e);
             }
-            return true;
         }
 
-        internal static bool SendMessage(GameObject go, string name, object arg, bool withArg)
+        internal static void SendMessage(GameObject go, string name, object arg)
         {
-            bool any = false;
             foreach (Component c in go.components.ToArray())
                 if (!c.destroyed)
-                    any |= Call(c, name, arg);
-            return any;
+                    Call(c, name, arg);
         }
 
         /// <summary>Sends a message to every script of every running object (application focus, pause, quit).</summary>
@@ -226,17 +220,16 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Routine r = new Routine { owner = owner, handle = new Coroutine() };
+            Routine r = new Routine { owner = owner };
             r.stack.Push(routine);
             routines.Add(r);
             Advance(r);
-            return r.handle;
+            return new Coroutine();
         }
 
         static void Finish(Routine r)
         {
             routines.Remove(r);
-            r.handle.done = true;
         }
 
         static void RunRoutines()
@@ -250,16 +243,15 @@ namespace UnityEngine
                     Finish(r);
                     continue;
                 }
-                if (r.frame == Time.frameCount || r.waitUntil != null && !r.waitUntil())
+                if (r.frame == Time.frameCount)
                     continue;
                 Advance(r);
             }
         }
 
-        /// <summary>Runs a coroutine up to its next yield and works out when it resumes.</summary>
+        /// <summary>Runs a coroutine up to its next yield; it goes on in a later frame.</summary>
         static void Advance(Routine r)
         {
-            r.waitUntil = null;
             r.frame = Time.frameCount;
             while (r.stack.Count > 0)
             {
@@ -282,24 +274,10 @@ namespace UnityEngine
                     r.stack.Push(nested);
                     continue;
                 }
-                if (y is WaitForSeconds w)
-                {
-                    float until = Time.time + w.seconds;
-                    r.waitUntil = () => Time.time >= until;
-                }
-                else if (y is WaitForSecondsRealtime wr)
-                {
-                    float until = Time.realtimeSinceStartup + wr.seconds;
-                    r.waitUntil = () => Time.realtimeSinceStartup >= until;
-                }
-                else if (y is Coroutine c)
-                    r.waitUntil = () => c.done;
                 return;
             }
             Finish(r);
         }
-
-        internal static void DestroyLater(Object obj, float when) { timedDestroys.Add(new KeyValuePair<Object, float>(obj, when)); }
 
         internal static void DestroyAtEndOfFrame(Object obj)
         {
@@ -352,12 +330,6 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (KeyValuePair<Object, float> td in timedDestroys.ToArray())
-                if (td.Value <= Time.time)
-                {
-                    timedDestroys.Remove(td);
-                    DestroyAtEndOfFrame(td.Key);
-                }
             if (toDestroy.Count > 0)
             {
                 Object[] batch = toDestroy.ToArray();
@@ -376,7 +348,6 @@ namespace UnityEngine
                 if (go.transform.parent == null)
                     DestroyNow(go);
             toDestroy.Clear();
-            timedDestroys.Clear();
             if (!sceneSwap)
             {
                 Objects.Clear();
@@ -387,22 +358,7 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
-        internal bool done;
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
     }
 }

@@ -7,22 +7,18 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public float mass = 1f;
         public bool useGravity = true;
-        public bool isKinematic;
         Vector3 kick;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (mode == ForceMode.Force || mode == ForceMode.Impulse) force /= mass;
-            kick += mode <= ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
+            kick += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
         }
 
         internal void Step(float dt)
         {
-            if (!isKinematic)
-            {
-                velocity += kick + (useGravity ? Physics.gravity * dt : Vector3.zero);
-                transform.position += velocity * dt;
-            }
+            velocity += kick + (useGravity ? Physics.gravity * dt : Vector3.zero);
+            transform.position += velocity * dt;
             kick = Vector3.zero;
         }
     }
@@ -40,7 +36,7 @@ namespace UnityEngine
         public Vector2 velocity { get => linear; set { linear = value; asleep = false; } }
 
         /// <summary>Degrees per second about z.</summary>
-        public float angularVelocity { get => angular; set { angular = value; asleep = false; } }
+        public float angularVelocity => angular;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
@@ -48,11 +44,11 @@ namespace UnityEngine
             asleep = false;
         }
 
-        public void AddRelativeForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
+        public void AddRelativeForce(Vector2 force, ForceMode2D mode) =>
             AddForce(transform.rotation * (Vector3)force, mode);
 
         /// <summary>The body's inertia is taken as its mass; the turn is in radians, shown in degrees.</summary>
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
+        public void AddTorque(float torque, ForceMode2D mode)
         {
             spinKick += (mode == ForceMode2D.Force ? torque * Time.fixedDeltaTime : torque) / mass * Mathf.Rad2Deg;
             asleep = false;

@@ -20,12 +20,11 @@ namespace UnityEngine
     public class SphereCollider : Collider
     {
         public float radius = 0.5f;
-        public Vector3 center;
 
         internal override Shape Shape()
         {
             var s = transform.lossyScale;
-            return UnityEngine.Shape.Round(transform.TransformPoint(center),
+            return UnityEngine.Shape.Round(transform.position,
                 radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))));
         }
     }
@@ -33,23 +32,21 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
-        public Vector3 center;
 
         internal override Shape Shape() =>
-            UnityEngine.Shape.Box(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale) / 2f);
+            UnityEngine.Shape.Box(transform.position, Vector3.Scale(size, transform.lossyScale) / 2f);
     }
 
     public abstract class Collider2D : Behaviour, IShaped
     {
         public bool isTrigger;
-        public Vector2 offset;
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
         internal abstract Shape Shape();
 
         public bool OverlapPoint(Vector2 point) => Shape().Contains(point);
 
-        /// <summary>The offset's world point, on the z = 0 plane where 2D shapes meet.</summary>
-        internal Vector3 Center() => (Vector2)transform.TransformPoint(offset);
+        /// <summary>The transform's world point, on the z = 0 plane where 2D shapes meet.</summary>
+        internal Vector3 Center() => (Vector2)transform.position;
 
         Shape IShaped.Shape() => Shape();
         bool IShaped.Trigger => isTrigger;

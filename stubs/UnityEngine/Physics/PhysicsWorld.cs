@@ -120,7 +120,7 @@ namespace UnityEngine
             string method = (trigger ? "OnTrigger" : "OnCollision") + phase + (flat ? "2D" : "");
             Vector3 relative = ((IShaped)other).Velocity - ((IShaped)self).Velocity;
             object arg = trigger ? other
-                : flat ? new Collision2D((Collider2D)other, relative) : new Collision((Collider)other, relative);
+                : flat ? new Collision2D((Collider2D)other) : new Collision((Collider)other, relative);
             self.gameObject.SendEngineMessage(method, arg);
             var body = ((IShaped)self).Body;
             if (body != null && !ReferenceEquals(body.gameObject, self.gameObject)) body.gameObject.SendEngineMessage(method, arg);

@@ -13,10 +13,9 @@ namespace UnityEngine
     {
         public static Vector2 gravity = new Vector2(0f, -9.81f);
 
-        /// <summary>The nearest enabled 2D collider on a layer in the mask (by default all but Ignore Raycast)
-        /// along the ray; triggers count, and a ray starting inside a collider hits it at distance 0.</summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity,
-            int layerMask = ~(1 << 2))
+        /// <summary>The nearest enabled 2D collider on a layer in the mask along the ray, up to distance;
+        /// triggers count, and a ray starting inside a collider hits it at distance 0.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var hit = new RaycastHit2D();
             var d = direction.normalized;
@@ -40,11 +39,6 @@ namespace UnityEngine
     {
         static readonly string[] names = new string[32];
 
-        static LayerMask()
-        {
-            names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI";
-        }
-
         /// <summary>The layer named so, or -1.</summary>
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
 
@@ -64,11 +58,9 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other, Vector2 relative) { collider = other; relativeVelocity = relative; }
+        internal Collision2D(Collider2D other) { collider = other; }
 
         public Collider2D collider { get; }
-        /// <summary>The other body's velocity minus this one's.</summary>
-        public Vector2 relativeVelocity { get; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
     }

@@ -1,16 +1,15 @@
-// Part of the engine stand-in (stubs/): stands in for the engine's small enums (force modes, primitive
-// shapes, screen orientation, transform space, touch phase).
+// Part of the engine stand-in (stubs/): stands in for the engine's small enums (force modes, the primitive
+// shape, screen orientation, touch phase).
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, Impulse }
 
     public enum ForceMode2D { Force, Impulse }
 
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Capsule }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-
-    public enum Space { World, Self }
+    // Unknown stays first: a script's unset ScreenOrientation field holds it until it sees a real orientation.
+    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 }

@@ -1,13 +1,11 @@
-// Part of the engine stand-in (stubs/): stands in for UnityEngine.KeyCode, the keyboard keys and mouse buttons.
+// Part of the engine stand-in (stubs/): stands in for UnityEngine.KeyCode, the keys and the mouse button that
+// the scripts, the host and the tests name.
 namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
-        Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
+        A, D, M, P, R, W,
+        Escape, Space,
+        Mouse0
     }
 }

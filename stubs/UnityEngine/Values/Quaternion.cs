@@ -44,7 +44,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Degrees360(ex), Degrees360(ey), Degrees360(ez));
             }
-            set { this = Euler(value); }
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
@@ -80,8 +79,6 @@ namespace UnityEngine
             float s = MathF.Sin(half);
             return new Quaternion(n.x * s, n.y * s, n.z * s, MathF.Cos(half));
         }
-
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
