@@ -11,5 +11,5 @@ namespace UnityEngine
     // Unknown stays first: a script's unset ScreenOrientation field holds it until it sees a real orientation.
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 }
