@@ -88,8 +88,7 @@ namespace StandIn
         public static void ReleaseMouse()
         {
             Input.Release(KeyCode.Mouse0);
-            for (int i = 0; i < Input.touches.Count; i++)
-                Input.touches[i] = new Touch { fingerId = 0, position = Input.touches[i].position, phase = TouchPhase.Ended };
+            Input.SetTouchPhase(TouchPhase.Ended);
             Input.clearTouchesAfterFrame = true;
         }
 

@@ -66,9 +66,14 @@ namespace UnityEngine
             releaseAfterFrame.Clear();
             if (clearTouchesAfterFrame)
                 touches.Clear();
-            for (int i = 0; i < touches.Count; i++)
-                touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = TouchPhase.Stationary };
+            SetTouchPhase(TouchPhase.Stationary);
             clearTouchesAfterFrame = false;
+        }
+
+        internal static void SetTouchPhase(TouchPhase phase)
+        {
+            for (int i = 0; i < touches.Count; i++)
+                touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = phase };
         }
 
         internal static void Reset()
