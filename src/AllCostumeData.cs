@@ -97,7 +97,7 @@ public class AllCostumeData : MonoBehaviour
     internal bool IsValidOwndedIndex(int selected)
     {
         // Indices outside this range return false instead of throwing.
-        if(selected > 0 && selected < costumes.Length)
+        if(selected >= 0 && selected < costumes.Length)
         {
             return costumes[selected].owned;
         }

@@ -42,9 +42,9 @@ public class AvoidPlanets : MonoBehaviour
 
 
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step, so the push does not depend on the frame rate
 
-    void Update()
+    void FixedUpdate()
 
     {
 
@@ -55,7 +55,7 @@ public class AvoidPlanets : MonoBehaviour
 
 
 
-        // Reset every frame, so it only reports a hit from the current frame.
+        // Reset every step, so it only reports a hit from the current step.
         hitter = false;
 
         if (hit.collider != null)

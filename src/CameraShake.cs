@@ -30,15 +30,20 @@ public class CameraShake : MonoBehaviour {
             camTransform.localPosition = newPos;
             // decreaseMulti of 2 ends a one-second shake in half a second.
             shakeForSec -= Time.deltaTime * decreaseMulti;
+            // The shake ends with the camera back where it started.
+            if (shakeForSec <= 0)
+                camTransform.localPosition = originalPos;
         }
 
     }
 
     /// <summary>
-    /// Overwrites any running shake rather than adding to it.
+    /// Overwrites any running shake rather than adding to it; a running shake keeps the rest
+    /// position it started from.
     /// </summary>
     internal void StartShake(float shakeForSec) {
+        if (this.shakeForSec <= 0)
+            originalPos = camTransform.localPosition;
         this.shakeForSec = shakeForSec;
-        originalPos = camTransform.localPosition;
     }
 }

@@ -25,17 +25,20 @@ public class DogeText : MonoBehaviour
             return;
         }
         TextAsset thing = Resources.Load<TextAsset>("Data/" + fileLocation);
-        // One caption per line of the resource file.
-        lines = thing.text.Split('\n');
+        // One caption per line of the resource file; a trailing newline adds none.
+        lines = thing.text.TrimEnd().Split('\n');
+        // SetRandomPos schedules the next caption itself, so only one chain runs.
         if (setOnStart)
         {
             SetRandomPos();
         }
-        // This chain and the one each SetRandomPos schedules run on their own timers.
-        Utilites.utilites.StartCooldown(newPosEveryS, () =>
+        else
         {
-            SetRandomPos();
-        });
+            Utilites.utilites.StartCooldown(newPosEveryS, () =>
+            {
+                SetRandomPos();
+            });
+        }
     }
 
     // Update is called once per frame

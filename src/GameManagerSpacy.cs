@@ -68,7 +68,9 @@ public class GameManagerSpacy : MonoBehaviour
         // this key.
         PlayerPrefs.SetFloat("currDistance", 0);
         gameManager = this;
-        // With timeScale at 1 this freezes play; StartGame toggles it back.
+        // Time scale carries over a scene load, so it is set to 1 first and this freezes play;
+        // StartGame toggles it back.
+        Time.timeScale = 1;
         TogglePause();
         if (resetStats)
             ResetStats();
@@ -156,8 +158,9 @@ public class GameManagerSpacy : MonoBehaviour
             Utilites.utilites.StartCooldownRT(1, () => { pauseText.text = "2"; });
             Utilites.utilites.StartCooldownRT(2, () => { pauseText.text = "1"; });
             Utilites.utilites.StartCooldownRT(3, () => { pauseText.text = "GO!"; });
-            // Play resumes together with "GO!", which stays on screen for one more second.
-            Utilites.utilites.StartCooldownRT(3, () => { TogglePause(); });
+            // Play resumes together with "GO!", which stays on screen for one more second; a run
+            // that Escape already resumed stays running.
+            Utilites.utilites.StartCooldownRT(3, () => { if (paused) TogglePause(); });
             Utilites.utilites.StartCooldownRT(3, () => { pauseButton.interactable = true; });
             Utilites.utilites.StartCooldownRT(4, () => { pauseText.text = ""; });
         }

@@ -9,7 +9,7 @@ public class InstantiateOnClick : MonoBehaviour {
     public GameObject recent;
     public int currPlace;
     /// <summary>
-    /// Cooldown between placements; checked only in OnMouseDown.
+    /// Cooldown between placements; checked for taps and clicks alike.
     /// </summary>
     public Utilites.CoolDownData timePerPlacment;
     public bool followFinger;
@@ -38,9 +38,11 @@ public class InstantiateOnClick : MonoBehaviour {
         // Energy starts full at the start of each scene.
         charStats["energy"] = maxEnergy;
         GameManagerSpacy.gameManager.playerDeath += OnPlayerDeath;
-        // Pre-spawns one placeable far below view, so the first tap reuses it.
+        // Pre-spawns one placeable far below view, so the first tap reuses it; it stays inactive,
+        // and drains no energy, until placed.
         GameObject go = Instantiate(placeables[(currPlace++) % placeables.Length], new Vector3(0f, -1000, 0f), Quaternion.identity) as GameObject;
         recent = go;
+        recent.SetActive(false);
     }
 
     // Update is called once per frame
@@ -48,17 +50,18 @@ public class InstantiateOnClick : MonoBehaviour {
         // New touch counted when the count changes and is non-zero; releasing one of two fingers
         // also counts.
         if (Input.GetMouseButtonDown(0)||(lastTouchCount!= Input.touchCount&& Input.touchCount!=0)) {
-            if (GameManagerSpacy.gameManager.gameStarted) {
+            // Same rules as OnMouseDown: the cooldown is over and energy exceeds costForInst.
+            if (GameManagerSpacy.gameManager.gameStarted && timePerPlacment.canUse && charStats["energy"] > costForInst) {
                 Camera c = Camera.main;
-                // Mouse clicks without touches make GetTouch(-1) throw.
-                Touch t = Input.GetTouch(Input.touchCount - 1);
-                PlaveBHAtPos(c.ScreenToWorldPoint(t.position));
+                // A mouse click without touches places at the mouse position.
+                Vector3 screenPos = Input.touchCount > 0 ? (Vector3)Input.GetTouch(Input.touchCount - 1).position : Input.mousePosition;
+                PlaveBHAtPos(c.ScreenToWorldPoint(screenPos));
             }
         }
 
         lastTouchCount = Input.touchCount;
 
-        if (recent != null) {
+        if (recent != null && recent.activeSelf) {
             if (followFinger&& Input.GetMouseButton(0)) {
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 float rayDistance;
@@ -82,9 +85,10 @@ public class InstantiateOnClick : MonoBehaviour {
 
         if (Input.GetMouseButtonUp(0) && destroyOnUp && recent != null) {
             timeAtLetGo = Time.time;
-            // Releasing parks the hole offscreen instead of destroying it, yet still counts as
-            // active and drains.
+            // Releasing parks the hole offscreen, inactive, instead of destroying it, so it stops
+            // draining and recharge begins.
             recent.transform.position = new Vector3(0, -1000, 0);
+            recent.SetActive(false);
         }
     }
 
@@ -92,7 +96,7 @@ public class InstantiateOnClick : MonoBehaviour {
         if (timePerPlacment.canUse) {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             float rayDistance;
-            // Requires strictly more energy than costForInst, but the cost is not subtracted here.
+            // Requires strictly more energy than costForInst; PlaveBHAtPos subtracts it.
             if (groundPlane.Raycast(ray, out rayDistance) && charStats["energy"] > costForInst) {
                 PlaveBHAtPos(ray.GetPoint(rayDistance));
             }
@@ -102,7 +106,7 @@ public class InstantiateOnClick : MonoBehaviour {
 
     /// <summary>
     /// Reuses the existing hole when present, resetting its absorb state, else spawns the next
-    /// placeable in turn.
+    /// placeable in turn. Each placement costs costForInst energy.
     /// </summary>
     private void PlaveBHAtPos(Vector3 bhPos) {
         if (recent == null) {
@@ -111,7 +115,9 @@ public class InstantiateOnClick : MonoBehaviour {
         }
         else {
             recent.GetComponent<AbsorbMassFromPlanet>().Reset();
+            recent.SetActive(true);
         }
+        charStats["energy"] -= costForInst;
         recent.transform.parent = transform;
         Utilites.utilites.StartCooldown(timePerPlacment);
         recent.transform.position = bhPos;

@@ -55,8 +55,8 @@ public class KickAndForceTowardTagged : MonoBehaviour {
         foreach (string s in tagsForTrig)
         {
             // The tag is tested on the collider's object, but the rigidbody's object is what gets
-            // stored.
-            if (col.gameObject.CompareTag(s) && !col.isTrigger)
+            // stored; a collider without a body is skipped.
+            if (col.gameObject.CompareTag(s) && !col.isTrigger && col.attachedRigidbody != null)
             {
                 GameObject goTouching = col.attachedRigidbody.gameObject;
                 // No duplicate check, so a body with several solid colliders is added once per
@@ -74,7 +74,8 @@ public class KickAndForceTowardTagged : MonoBehaviour {
             Vector3 dir = (goTouching.transform.position - toward.position).normalized;
             foreach (string s in tagsForTrig)
             {
-                if (goTouching.CompareTag(s))
+                // Tested on the collider's object, as on entering.
+                if (col.gameObject.CompareTag(s))
                 {
                     // On leaving, an impulse of kickWhenLeaving pushes the body back toward
                     // 'toward'.

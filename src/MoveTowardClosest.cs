@@ -79,7 +79,7 @@ public class MoveTowardClosest : MonoBehaviour {
                 return;
             }
         }
-        collidedNoDam.Add(col.gameObject);
+        collidedNoDam.Remove(col.gameObject);
         return;
     }
 

@@ -48,8 +48,8 @@ public class MusicManger : MonoBehaviour
             withDrums.volume = Mathf.Lerp(withDrums.volume, 0f, 0.2f);
 
         }
-        // Past criticalDist the drum track fades in and the plain track fades out.
-        if (PlayerPrefs.GetFloat("currDistance") >= criticalDist && !transitionOccured)
+        // Past criticalDist the drum track fades in and the plain track fades out, unless dead.
+        else if (PlayerPrefs.GetFloat("currDistance") >= criticalDist && !transitionOccured)
         {
             bwahhhh.enabled = true;
             withOUTDrums.volume = Mathf.Lerp(withOUTDrums.volume, 0, Time.deltaTime);

@@ -44,6 +44,7 @@ using UnityEngine;
             newCostume.transform.position = pos;
             newCostume.transform.parent = player.transform;
             newCostume.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            currentCostume = newCostume;
         }
 
     }

@@ -29,6 +29,13 @@ public class PropToText : MonoBehaviour {
         SetText();
 	}
 
+    // The game manager can outlive this text, so the handler is removed with it.
+    void OnDestroy() {
+        if (updateOnDeath) {
+            GameManagerSpacy.gameManager.playerDeath -= OnPlayerDeath;
+        }
+    }
+
     public void OnPlayerDeath() {
         SetText();
     }

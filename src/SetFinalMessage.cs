@@ -75,7 +75,7 @@ using UnityEngine.Analytics;
                 TextAsset txt = Resources.Load<TextAsset>("Data/"+ adviceLocation);
 
                 Debug.Log("Data\\" + adviceLocation);
-                string[] lines = txt.text.Split('\n');
+                string[] lines = txt.text.TrimEnd().Split('\n');
 
                 text.text = lines[newNum % lines.Length];
             }
@@ -172,7 +172,7 @@ using UnityEngine.Analytics;
 
             TextAsset txt = Resources.Load<TextAsset>("Data/" + adviceLocation);
 
-            string[] lines = txt.text.Split('\n');
+            string[] lines = txt.text.TrimEnd().Split('\n');
 
             text.text = lines[newNum % lines.Length];
 

@@ -38,8 +38,8 @@ public class SetFontData : MonoBehaviour
 	public Vector2 anchorMax;
 	Vector2 startAnchorMax;
 	
-	// Use this for initialization
-	public void Start ()
+	// Use this for initialization; Awake runs before the first OnEnable
+	public void Awake ()
 	{
 		// Falls back to components on this object when the fields are left empty.
 		if(text == null)

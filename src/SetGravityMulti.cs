@@ -8,12 +8,12 @@ public class SetGravityMulti : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         rigidBody = GetComponent<Rigidbody>();
-        // Built-in gravity is off; Update applies it scaled, or not at all when set is false.
+        // Built-in gravity is off; FixedUpdate applies it scaled, or not at all when set is false.
         rigidBody.useGravity = false;
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step, so the pull does not depend on the frame rate
+	void FixedUpdate () {
         if (set)
         {
             rigidBody.AddForce(Physics.gravity * gravMulti, ForceMode.Acceleration);

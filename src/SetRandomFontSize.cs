@@ -27,10 +27,14 @@ public class SetRandomFontSize : MonoBehaviour {
 			rot.enabled = true;
 		}
 
-		// Subscribes without ever unsubscribing, so the handlers check that this object still
-		// exists before acting.
+		// OnDestroy unsubscribes both, so the manager keeps no handler of a destroyed text.
 		GameManagerSpacy.gameManager.playerDeath += OnPlayerDeathPause;
 		GameManagerSpacy.gameManager.pauseGame += OnPlayerPause;
+	}
+
+	private void OnDestroy() {
+		GameManagerSpacy.gameManager.playerDeath -= OnPlayerDeathPause;
+		GameManagerSpacy.gameManager.pauseGame -= OnPlayerPause;
 	}
 
 	/// <summary>

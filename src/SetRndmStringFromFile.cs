@@ -11,8 +11,8 @@ public class SetRndmStringFromFile : MonoBehaviour {
     void Start() {
         TextAsset t1 = (TextAsset)Resources.Load("Data/" + fileLocation);
         Debug.Log("Data\\" + fileLocation);
-        // A trailing newline leaves an empty final line that can be picked.
-        string[] file = t1.text.Split('\n');
+        // A trailing newline is trimmed first, so no empty final line can be picked.
+        string[] file = t1.text.TrimEnd().Split('\n');
         text.text = file[Random.Range(0, file.Length)];
     }
 

@@ -20,6 +20,13 @@ public class SetScriptOnPlayerDeath : MonoBehaviour {
 
     }
 
+    // The game manager can outlive this script, so the handler is removed with it.
+    void OnDestroy() {
+        if (GameManagerSpacy.gameManager != null) {
+            GameManagerSpacy.gameManager.playerDeath -= PlayerDeath;
+        }
+    }
+
     private void PlayerDeath() {
         if (otherScript != null) {
             otherScript.enabled = setVal;

@@ -12,12 +12,13 @@ public class StickToStartPos : MonoBehaviour {
         startPos = transform.localPosition;
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step, so the pull does not depend on the frame rate
+	void FixedUpdate () {
         Vector3 toStart = (transform.parent != null ? transform.parent.TransformPoint(startPos) : startPos) - transform.position;
         Vector3 forceToApply = forceMulti* toStart.normalized;
-        // Applied in the body's local frame; DrawRay shows it in the Scene view.
-        rigidBody2D.AddRelativeForce(forceToApply, forceMode2D);
+        // Applied in world space, as DrawRay shows it in the Scene view, so a turned body is still
+        // pulled toward its start.
+        rigidBody2D.AddForce(forceToApply, forceMode2D);
         Debug.DrawRay(transform.position, forceToApply);
 
 	}

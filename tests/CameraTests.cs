@@ -28,9 +28,8 @@ public class CameraTests
         gm.canDie = true; gm.PlayerDie();
         Vector3 rest = cam.position;
         for (int i = 0; i < 49; i++) { Host.Frame(); Assert.InRange((cam.position - rest).magnitude, 0.001f, 0.5f); }
-        Host.Frames(2);
-        rest = cam.position;
-        Host.Frames(10);
+        cam.GetComponent<CameraShake>().StartShake(0.2f);
+        Host.Frames(12);
         Assert.Equal(rest, cam.position);
     }
 

@@ -95,17 +95,19 @@ public class FlightTests
         Assert.Equal(.08f, V("Self").y, 1e-4f);
         Assert.True(mm.debugPos.position == new Vector3(0, 2.5f, 0) && V("Mouse").y > 0);
         Assert.True(mc.follow.name == "Near" && V("Chaser").x > 0);
-        Move("Stick", 302, 6); Host.Frames(2); Assert.True(V("Stick") == new Vector2(0, -.02f));
+        Move("Stick", 302, 6); Host.Find("Stick").transform.rotation = Quaternion.Euler(0, 0, 90);
+        Host.Frames(2); Assert.True(V("Stick") == new Vector2(0, -.04f));
     }
 
     [Fact]
     public void TaggedAreasAndGravitySources()
     {
-        Host.Reset(); KickAndForceTowardTagged k = null;
+        Host.Reset(); KickAndForceTowardTagged k = null; GameObject hull = null;
         Host.Build(() =>
         {
             k = Trig<KickAndForceTowardTagged>("K", 0, 3); k.tagsForTrig = new[] { "Player" }; k.toward = k.transform; k.forceToApply = 1; k.kickWhenLeaving = 2;
             B("Kicked", 2, 0, "Player"); B("Ghost", 1, 0, "Player").GetComponent<Collider2D>().isTrigger = true; B("Rock", 0, 1);
+            hull = O("Hull", -2, 0); hull.AddComponent<Rigidbody2D>().gravityScale = 0; O("Skin", -2, 0, "Player").AddComponent<CircleCollider2D>().transform.parent = hull.transform;
             var g = Trig<GravitySource>("G", 100, 10); g.tagsForTrig = k.tagsForTrig; g.minDistUsed = 1;
             var recv = B("Recv", 105, 0, "Player"); Add<GravityReceiverBasic>(recv); recv.velocity = Vector2.up;
             B("None", 100, 5, "Player");
@@ -113,10 +115,10 @@ public class FlightTests
             Add<GravityReceiverBasic>(B("Red", 205, 5, "Player"));
         });
         Host.Frames(3);
-        Assert.Single(k.surroundingGOs, Host.Find("Kicked"));
+        Assert.Equal(new[] { Host.Find("Kicked"), hull }, k.surroundingGOs);
         Assert.True(V("Kicked").x < 0 && V("None") == Vector2.zero && V("Recv") == new Vector2(-.016f, 0));
         Assert.Equal(.707f, V("Red").x / V("Red").y, .01f);
-        Move("Kicked", 10, 0); Host.Frames(2);
+        Move("Kicked", 10, 0); Move("Hull", -10, 0); Host.Frames(2);
         Assert.Empty(k.surroundingGOs);
         Assert.True(V("Kicked").x < -2);
     }
@@ -198,7 +200,7 @@ public class FlightTests
         Assert.Equal(2.5f + Camera.main.transform.position.y, hole.transform.position.y, .1f);
         Host.ReleaseMouse(); Host.Frame();
         Assert.Equal(-1000, hole.transform.position.y);
-        Tap(1200);
+        Host.Frames(25); Tap(1200);
         Assert.Same(hole, click.recent);
         Assert.Equal(300, src.Mass);
     }
@@ -212,8 +214,19 @@ public class FlightTests
         Tap(1200);
         Assert.True(click.recent.transform.parent == null && click.timePerPlacment.canUse);
         GameManagerSpacy.gameManager.StartGame(); Host.Frames(50);
-        Assert.Equal(9, stats["energy"], .05f);
-        var hole = click.recent; stats["energy"] = .1f; Host.Frames(6);
+        Assert.Equal(10, stats["energy"]);
+        var hole = click.recent;
+        Input.mousePosition = new Vector3(540, 1200); Host.PressKey(KeyCode.Mouse0); Host.Frame();
+        Assert.True(hole.activeSelf && hole.transform.parent == click.transform);
+        Assert.Equal(8.98f, stats["energy"], .001f);
+        Host.Frame(); float parked = stats["energy"];
+        Tap(1500);
+        Assert.True(!hole.activeSelf && stats["energy"] == parked);
+        Host.Frames(25); stats["energy"] = 1; Tap(1500);
+        Assert.False(hole.activeSelf);
+        Host.Frame(); stats["energy"] = 5; Host.HoldMouse(new Vector2(540, 1200)); Host.Frame();
+        Assert.True(hole.activeSelf && stats["energy"] < 4);
+        stats["energy"] = .1f; Host.Frames(6);
         Assert.True(!hole && !click.recent);
         float low = stats["energy"]; Host.Frames(24);
         Assert.Equal(low, stats["energy"]); Host.Frames(50);

@@ -78,6 +78,11 @@ public class GameFlowTests
         Assert.NotSame(gm, GameManagerSpacy.gameManager);
         Assert.False(GameManagerSpacy.gameManager.gameStarted);
         Assert.Equal(0, Time.timeScale);
+        Host.PressKey(KeyCode.R);
+        Host.Frames(2);
+        Assert.Equal(0, Time.timeScale);
+        GameManagerSpacy.gameManager.StartGame();
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -124,13 +129,16 @@ public class GameFlowTests
             endToggled.AddComponent<ToggleScriptOnPlayerDeath>().otherScript = toggled;
             endToggled.AddComponent<ToggleGOActiveOnGameEnd>();
         });
-        GameObject player = Host.Find("Player");
+        GameObject player = Host.Find("Player"), first = new GameObject("Costume1"), second = new GameObject("Costume2");
+        ((PlayerStats)gm.playerStats).AttatchCostume(first);
+        ((PlayerStats)gm.playerStats).AttatchCostume(second);
         for (int i = 0; i < 300 && player.activeSelf; i++)
         {
             Host.Frame();
             if (player.activeSelf) Assert.Equal((float)gm.playerStats["distance"], PlayerPrefs.GetFloat("currDistance"));
         }
         Assert.True(gm.GetPlayerDead());
+        Assert.True(!first && second.transform.parent == player.transform);
         Assert.Equal(new[] { "NewMaxGrouped0", "NewMax", "PlayerDeath" }, Events());
         float dist = PlayerPrefs.GetFloat("maxDistance");
         Assert.InRange(dist, 20, 28);

@@ -152,6 +152,15 @@ public class LevelGameTests
 		Host.Frame();
 		Assert.True(old == null && level.myRooms[0, 0] != null);
 		CheckLevel(level, 0);
+		// A recreate after the map size changed destroys every old room, growing or shrinking.
+		foreach (int wide in new[] { 5, 4 })
+		{
+			var before = level.myRooms;
+			level.mapRoomsWide = wide;
+			level.recreateNow = true;
+			Host.Frame();
+			Assert.True(before.Cast<TileGridRoomData>().All(r => r == null) && level.myRooms.GetLength(0) == wide);
+		}
 
 		Assert.Contains(Cells(single.transform), Layouts(RT.LeftRight, '0'));
 		single.recreate = true;

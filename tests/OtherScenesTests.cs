@@ -137,11 +137,12 @@ public class WaterArea
         var lamp = Go("Lamp"); lamp.SetActive(false);
         Go("Zone").Add<CircleCollider2D>(c => c.isTrigger = true).Add<ActivateWhenPlayerClose>(c => c.toActivate = lamp);
         var diver = Go("Diver", 0, 5, 0, "Player").AddComponent<CircleCollider2D>();
-        F(10); Assert.False(g.useGravity); Near(-9.81f * .5f * .02f * 9, g.velocity.y);
+        F(10); Assert.False(g.useGravity); Near(-9.81f * .5f * .02f * 10, g.velocity.y);
         Near(.04f, orb.velocity.x); Near(17, wheel.localEulerAngles.x, .01f); Near(5, ps.emissionRate);
         Assert.False(lamp.activeSelf);
         Put(diver, 0, .5f); F(); Assert.True(lamp.activeSelf);
         Put(diver, 0, 5); F(); Assert.False(lamp.activeSelf);
+        float vy = g.velocity.y; Host.Frames(8, .005f); Near(vy - 9.81f * .5f * .04f, g.velocity.y);
     }
 }
 

@@ -85,7 +85,7 @@ public class ResearchTests
         Assert.All(d.costumes, c => Assert.True(c.owned));
         Assert.False(d.GetCostumeInfoForActiveUnowned(out var none));
         Assert.Null(none);
-        Assert.True(d.IsValidOwndedIndex(4));
+        Assert.True(d.IsValidOwndedIndex(0) && d.IsValidOwndedIndex(4));
         Assert.False(d.IsValidOwndedIndex(-1) || d.IsValidOwndedIndex(5));
     }
 }

@@ -64,7 +64,7 @@ public class TextsTests
     {
         Host.Reset();
         PlayerPrefs.SetInt("coins", 130);
-        Text t = null, toGo = null; SetFontData f = null; SetTransData s = null; GameManager gm = null; NewAreaText b = null; DogeText doge = null;
+        Text t = null, toGo = null, bare = null; SetFontData f = null; SetTransData s = null; GameManager gm = null; NewAreaText b = null; DogeText doge = null;
         Host.Build(() =>
         {
             t = new GameObject("T", typeof(RectTransform)).AddComponent<Text>();
@@ -73,12 +73,15 @@ public class TextsTests
             f.fontSize = 30; f.fontPos = new Vector3(5, 6, 7); f.minMaxFontSize = f.anchorMax = f.rectWH = Vector2.one;
             s = With<SetTransData>(t); s.setRot = s.setScale = true; s.localRot = new Vector3(0, 0, 90); s.localScale = Vector3.one * 2;
             f.enabled = s.enabled = false;
+            SetFontData fallback = With<SetFontData>(bare = new GameObject("Bare", typeof(RectTransform)).AddComponent<Text>());
+            fallback.setFontSize = fallback.setPivot = true; fallback.fontSize = 12;
             gm = Add<GameManager>();
             gm.newAreaText = b = Add<NewAreaText>(); b.gameObject.AddComponent<Image>();
             b.startX = -100; b.endX = 100; b.moveLerpMulti = 5; b.coolDownAtReach.coolDownTime = 1;
             With<ToGoGUI>(toGo = Add<Text>());
             doge = Add<DogeText>();
         });
+        Assert.Equal(12, bare.fontSize);
         RectTransform r = (RectTransform)t.transform;
         string Pose() => $"{t.fontSize} {t.resizeTextMinSize} {t.resizeTextMaxSize} {r.anchorMin}{r.anchorMax}{r.pivot}{r.sizeDelta}{r.localPosition}{r.localRotation.eulerAngles.z:F0}{r.localScale}";
         string rest = Pose();

@@ -21,8 +21,8 @@ namespace Factories {
                 goToFill = null;
                 Debug.LogError(id);
             }
-            // Returns true even when goToFill is null, so callers must check it.
-            return true;
+            // Reports failure when nothing was made.
+            return goToFill != null;
         }
 
         internal void RemovePF(char id, GameObject goToRemove) {

@@ -78,10 +78,10 @@ namespace ProcGen {
 
 		public void DestroyWorld(TileGridRoomData[,] rooms) {
 			Debug.Log("DestroyWorld");
-			for (int width = 0; width < mapRoomsWide; width++) {
-				for (int tall = 0; tall < mapRoomsTall; tall++) {
-					// Indexes with the current map size, so mapRoomsWide and mapRoomsTall must not
-					// change after the rooms are built.
+			for (int width = 0; width < rooms.GetLength(0); width++) {
+				for (int tall = 0; tall < rooms.GetLength(1); tall++) {
+					// Indexes with the size the rooms were built with, so changing mapRoomsWide or
+					// mapRoomsTall before a recreate still destroys every old room.
 					Destroy(rooms[width, tall].gameObject);
 				}
 			}

@@ -44,9 +44,6 @@ namespace UnityEngine
             asleep = false;
         }
 
-        public void AddRelativeForce(Vector2 force, ForceMode2D mode) =>
-            AddForce(transform.rotation * (Vector3)force, mode);
-
         /// <summary>The body's inertia is taken as its mass; the turn is in radians, shown in degrees.</summary>
         public void AddTorque(float torque, ForceMode2D mode)
         {
