@@ -1,5 +1,5 @@
 using UnityEngine;
-using MeltaRa.Effects.Trails;
+using PigeonCoopToolkit.Effects.Trails;
 public class ConstForce : MonoBehaviour {
 
 	public float speed;

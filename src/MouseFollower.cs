@@ -1,5 +1,5 @@
 using UnityEngine;
-using MeltaRa.Effects.Trails;
+using PigeonCoopToolkit.Effects.Trails;
 using System.Collections.Generic;
 public class MouseFollower : MonoBehaviour {
 

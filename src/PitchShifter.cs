@@ -1,5 +1,5 @@
 using UnityEngine;
-using MeltaRa.Utillities;
+using PigeonCoopToolkit.Utillities;
 
 public class PitchShifter : MonoBehaviour 
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using MeltaRa.Effects.Trails;
+using PigeonCoopToolkit.Effects.Trails;
 public class TankTranslator : MonoBehaviour {
 
 	public float TranslateDistance;

@@ -1,5 +1,5 @@
-using MeltaRa.Effects.Trails;
-using MeltaRa.Utillities;
+using PigeonCoopToolkit.Effects.Trails;
+using PigeonCoopToolkit.Utillities;
 using StandIn;
 using UnityEngine;
 using Xunit;

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace MeltaRa.Utillities
+namespace PigeonCoopToolkit.Utillities
 {
 	[Serializable]
 	public class Range
