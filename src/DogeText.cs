@@ -65,7 +65,7 @@ public class DogeText : MonoBehaviour
         Vector3 pos = new Vector3(Random.Range(minPos.position.x, maxPos.position.x),
                                   Random.Range(minPos.position.y, maxPos.position.y),
                                   Random.Range(minPos.position.z, maxPos.position.z));
-        GameObject go = Instantiate(dogeTextPF, pos, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(dogeTextPF, pos, Quaternion.identity);
         go.transform.parent = transform;
         // Setting parent keeps the world scale, so the local scale is reset to the prefab's own
         // size.

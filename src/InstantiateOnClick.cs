@@ -40,8 +40,7 @@ public class InstantiateOnClick : MonoBehaviour {
         GameManagerSpacy.gameManager.playerDeath += OnPlayerDeath;
         // Pre-spawns one placeable far below view, so the first tap reuses it; it stays inactive,
         // and drains no energy, until placed.
-        GameObject go = Instantiate(placeables[(currPlace++) % placeables.Length], new Vector3(0f, -1000, 0f), Quaternion.identity) as GameObject;
-        recent = go;
+        recent = Instantiate(placeables[(currPlace++) % placeables.Length], new Vector3(0f, -1000, 0f), Quaternion.identity);
         recent.SetActive(false);
     }
 
@@ -110,8 +109,7 @@ public class InstantiateOnClick : MonoBehaviour {
     /// </summary>
     private void PlaveBHAtPos(Vector3 bhPos) {
         if (recent == null) {
-            GameObject go = Instantiate(placeables[(currPlace++) % placeables.Length], new Vector3(0f, -1000, 0f), Quaternion.identity) as GameObject;
-            recent = go;
+            recent = Instantiate(placeables[(currPlace++) % placeables.Length], new Vector3(0f, -1000, 0f), Quaternion.identity);
         }
         else {
             recent.GetComponent<AbsorbMassFromPlanet>().Reset();

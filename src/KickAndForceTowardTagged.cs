@@ -36,7 +36,7 @@ public class KickAndForceTowardTagged : MonoBehaviour {
         for (int j = 0; j < count; j++)
         {
             // Each Remove drops one null, so count calls clear them all.
-            surroundingGOs.Remove((GameObject)null);
+            surroundingGOs.Remove(null);
         }
     }
 

@@ -7,9 +7,7 @@ public static class GeneralLoading {
     public static string dataLoc = "Data";
     public static string[] LoadLinesInFile(string loc) {
 
-        // The DirectoryInfo is unused; ReadAllLines throws if the file is missing.
-        System.IO.DirectoryInfo dir = new System.IO.DirectoryInfo(dataLoc + "/" + loc);
-
+        // ReadAllLines throws if the file is missing.
         return System.IO.File.ReadAllLines(dataLoc + "/" + loc);
     }
 }

@@ -9,10 +9,10 @@ public class SetRndmStringFromFile : MonoBehaviour {
     public string fileLocation = string.Empty;
     // Use this for initialization
     void Start() {
-        TextAsset t1 = (TextAsset)Resources.Load("Data/" + fileLocation);
+        TextAsset textAsset = (TextAsset)Resources.Load("Data/" + fileLocation);
         Debug.Log("Data\\" + fileLocation);
         // A trailing newline is trimmed first, so no empty final line can be picked.
-        string[] file = t1.text.TrimEnd().Split('\n');
+        string[] file = textAsset.text.TrimEnd().Split('\n');
         text.text = file[Random.Range(0, file.Length)];
     }
 

@@ -21,7 +21,7 @@ public class Spawner : MonoBehaviour {
 
     void CreateSpawn()
     {
-        GameObject _spawn = GameObject.Instantiate(spawn) as GameObject;
+        GameObject _spawn = GameObject.Instantiate(spawn);
         // The clone has no parent, so local position equals world position.
         _spawn.transform.localPosition = transform.position;
         if (deleteAfterXTime)
