@@ -11,7 +11,7 @@ using UnityEngine.UI;
 using Xunit;
 using RT = ProcGen.TileGridRoomData.RoomTypes;
 
-// The level game (jobs 14, 15) over the Jungle room files, in a scene built in code.
+// The level game: tiled levels and factories over the Jungle room files, in a scene built in code.
 public class LevelGameTests
 {
 	GameManager gm; FactoryManager fm; ContinuousRooms cr; NewAreaText banner; Transform player; Sprite sprite = new Sprite();

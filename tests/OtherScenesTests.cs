@@ -6,7 +6,7 @@ using Xunit;
 using static Sc;
 using Object = UnityEngine.Object;
 
-// Jobs 17-22: other games' scenes, built in code from the real components.
+// Other games' scenes, built in code from the real components.
 static class Sc
 {
     public static void F(int n = 1) => Host.Frames(n);
